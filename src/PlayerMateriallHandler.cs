@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Applies the saved SelectedPlayer skin. p_1[no] goes on material slot 2 and p_2[no] on slot 0, so
-/// both arrays need at least four entries.
+/// both arrays need at least five entries.
 /// </summary>
 public class PlayerMateriallHandler : MonoBehaviour
 {
@@ -16,7 +16,7 @@ public class PlayerMateriallHandler : MonoBehaviour
     {
 
         int no = PlayerPrefs.GetInt("SelectedPlayer");
-        // Only values 0 to 3 change textures; 4 or any other value keeps the defaults.
+        // Values 0 to 4 change textures; any other value keeps the defaults.
         if (no < 5)
         {
             if (no == 0)
@@ -40,6 +40,11 @@ public class PlayerMateriallHandler : MonoBehaviour
             {
                 player_1.GetComponent<SkinnedMeshRenderer>().materials[2].mainTexture = p_1[3];
                 player_1.GetComponent<SkinnedMeshRenderer>().materials[0].mainTexture = p_2[3];
+            }
+            if (no == 4)
+            {
+                player_1.GetComponent<SkinnedMeshRenderer>().materials[2].mainTexture = p_1[4];
+                player_1.GetComponent<SkinnedMeshRenderer>().materials[0].mainTexture = p_2[4];
             }
         }
 

@@ -46,10 +46,10 @@ public class animationController_Me : MonoBehaviour {
 		
 		anim.SetBool("PikIdle",false);
 		anim.SetBool("MyIdle",false);
-		anim.SetBool("MyWalk",true);
+		anim.SetBool("MyWalk",false);
 		
 		
-		anim.SetBool("pikWalk",false);
+		anim.SetBool("pikWalk",true);
 		
 		print ("PIkidle");
 	}
