@@ -73,9 +73,9 @@ public static class Scenes
         ball.AddComponent<Rigidbody>();
         Script<ballController>(ball);
 
-        Pause pause = Script<Pause>(Make("Level UI"));
+        Pause pause = Script<Pause>(Make("Game UI"));
         pause.gameOver = Make("Game over", false);
-        pause.gameComplete = Make("Level complete", false);
+        pause.gameComplete = Make("Completion", false);
         pause.pausePanel = Make("Pause", false);
         pause.objectiveWait = Make("Objective", false);
         pause.storyText = Make("Objective text").AddComponent<Text>();
@@ -84,7 +84,7 @@ public static class Scenes
         pause.TextLoading = Make("Loading text", false).transform;
         pause.TextLoading.gameObject.AddComponent<Text>().text = "Loading...";
         pause.Loading_img = Make("Loading image", false);
-        pause.controlsEnable = Make("Controls", 17);
+        pause.controlsEnable = Make("Controls", 17, true);
         pause.rateUsPanel = Make("Rate us", false);
         pause.GivenCheckPointTxt = Make("Given check points").AddComponent<Text>();
         pause.CompletedCheckPointTxt = Make("Completed check points").AddComponent<Text>();
@@ -137,9 +137,9 @@ public static class Scenes
         return gameObject;
     }
 
-    static GameObject[] Make(string name, int count)
+    static GameObject[] Make(string name, int count, bool active = false)
     {
-        return Enumerable.Range(1, count).Select(i => Make(name + " " + i, false)).ToArray();
+        return Enumerable.Range(1, count).Select(i => Make(name + " " + i, active)).ToArray();
     }
 
     static T Script<T>(GameObject gameObject) where T : MonoBehaviour, new()
