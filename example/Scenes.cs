@@ -125,8 +125,8 @@ public static class Scenes
     {
         Console.WriteLine("Scene " + Application.loadedLevelName + ", timeScale " + Time.timeScale + (AudioListener.pause ? ", audio paused" : ""));
         Console.WriteLine("Active: " + string.Join(", ", Objects.Where(gameObject => gameObject.activeSelf).Select(gameObject => gameObject.name)));
-        foreach (GameObject gameObject in Objects.Where(gameObject => gameObject.GetComponent<Text>() != null))
-            Console.WriteLine("  " + gameObject.name + ": " + gameObject.GetComponent<Text>().text);
+        foreach (Text text in Objects.Select(gameObject => gameObject.GetComponent<Text>()).Where(text => text != null))
+            Console.WriteLine("  " + text.name + ": " + text.text);
     }
 
     static GameObject Make(string name, bool active = true)

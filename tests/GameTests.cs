@@ -66,7 +66,7 @@ public class GameTests
     public void SplashStartsTheMenuMusicAndLoadsMainMenuAfterThreeSeconds()
     {
         Load("Splash");
-        Assert.Contains("Sound plays: Menu music", output.ToString());
+        Assert.Contains("Sound plays: Menu music", Printed());
         Engine.RunFrame(2.9f);
         Assert.Equal("Splash", Application.loadedLevelName);
         Engine.RunFrame(0.1f);
