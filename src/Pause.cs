@@ -489,14 +489,14 @@ public class Pause : MonoBehaviour
 			LevelController.SelectedLevel += 1;
 
 		}
-		if (LevelController.SelectedLevel < PlayerPrefs.GetInt ("TotalLevelsUnlock"))
+		else if (LevelController.SelectedLevel < PlayerPrefs.GetInt ("TotalLevelsUnlock"))
 		{
 			LevelController.SelectedLevel += 1;
 
 
 		}
-		// Any result above 10 wraps back to level 1.
-		if (LevelController.SelectedLevel > 10)
+		// Any result above 17, the last level, wraps back to level 1.
+		if (LevelController.SelectedLevel > 17)
 		{
 			LevelController.SelectedLevel = 1;
 		}

@@ -2,8 +2,8 @@ using UnityEngine;
 using UnityEngine.AI;
 
 /// <summary>
-/// Walks only to points[0]; within 1 unit of it the Animator is disabled, freezing the current
-/// pose.
+/// Walks only to points[0]; once its path is ready and within 1 unit of it, the Animator is
+/// disabled, freezing the current pose.
 /// </summary>
 public class PlayerAnimation : MonoBehaviour
 {
@@ -19,7 +19,7 @@ public class PlayerAnimation : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        if (agent.remainingDistance <= 1)
+        if (!agent.pathPending && agent.remainingDistance <= 1)
         {
             gameObject.GetComponent<Animator>().enabled = false;
         }

@@ -23,7 +23,7 @@ public class PlayerBuyHandler : MonoBehaviour
         tmp = Constant.GetTotalStars();
 
         // Same state as SelectedPlayerNo_ for 0, but this also covers negative stored values,
-        // which that method ignores.
+        // for which that method sets no marker.
         if (PlayerPrefs.GetInt("SelectedPlayer") <= 0)
         {
             selectedPlayer[0].SetActive(true);
@@ -193,7 +193,7 @@ public class PlayerBuyHandler : MonoBehaviour
 
     /// <summary>
     /// For the saved choice, shows that character's selected marker and hides its select button.
-    /// The other four get their select buttons shown and markers hidden.
+    /// The other four get their markers hidden and, once bought, their select buttons shown.
     /// </summary>
     public  void SelectedPlayerNo_()
     {
@@ -264,6 +264,12 @@ public class PlayerBuyHandler : MonoBehaviour
             selectPlayer_4.SetActive(true);
             selectPlayer_5.SetActive(false);
         }
+        // A select button shows only for a bought character.
+        selectPlayer_1.SetActive(selectPlayer_1.activeSelf && PlayerPrefs.GetInt("BuyPlayer_1") == 1);
+        selectPlayer_2.SetActive(selectPlayer_2.activeSelf && PlayerPrefs.GetInt("BuyPlayer_2") == 2);
+        selectPlayer_3.SetActive(selectPlayer_3.activeSelf && PlayerPrefs.GetInt("BuyPlayer_3") == 3);
+        selectPlayer_4.SetActive(selectPlayer_4.activeSelf && PlayerPrefs.GetInt("BuyPlayer_4") == 4);
+        selectPlayer_5.SetActive(selectPlayer_5.activeSelf && PlayerPrefs.GetInt("BuyPlayer_5") == 5);
     }
 
     public void NoEnoughCash()

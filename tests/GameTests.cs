@@ -130,17 +130,19 @@ public class GameTests
         Assert.False(Active("Buy 3"));
         Assert.True(Active("Buy 5"));
         Assert.Equal(new[] { "Selected 3" }, ActiveOf("Selected"));
-        Assert.False(Active("Select 3"));
+        Assert.Empty(ActiveOf("Select"));
 
         PlayerPrefs.SetInt("SelectedPlayer", -1);
         Load("MainMenu");
         Assert.Equal(new[] { "Selected 1" }, ActiveOf("Selected"));
+        Assert.Equal(new[] { "Select 3" }, ActiveOf("Select"));
     }
 
     [Fact]
     public void SelectingACharacterSavesItAndMovesTheMarker()
     {
         Load("MainMenu");
+        Script<PlayerBuyHandler>().BuyPlayer_1_();
         Script<PlayerBuyHandler>().SelectedPlayer(4);
         Assert.Equal(4, PlayerPrefs.GetInt("SelectedPlayer"));
         Assert.Equal(new[] { "Selected 5" }, ActiveOf("Selected"));
@@ -289,7 +291,7 @@ public class GameTests
     public void NextLevelFollowsItsRules()
     {
         Pause pause = Play(1);
-        foreach ((int level, int unlocked, int next) in new[] { (2, 5, 3), (5, 5, 5), (6, 10, 8), (10, 11, 1) })
+        foreach ((int level, int unlocked, int next) in new[] { (2, 5, 3), (5, 5, 5), (6, 10, 7), (10, 0, 11), (17, 0, 1) })
         {
             LevelController.SelectedLevel = level;
             PlayerPrefs.SetInt("TotalLevelsUnlock", unlocked);

@@ -79,13 +79,33 @@ namespace UnityEngine.AI
     /// </summary>
     public class NavMeshAgent : Behaviour
     {
-        public Vector3 destination;
         public float speed = 3.5f;
+        Vector3 target;
 
+        /// <summary>
+        /// Setting it asks for a new path, which is ready at the agent's next tick.
+        /// </summary>
+        public Vector3 destination
+        {
+            get => target;
+            set
+            {
+                target = value;
+                pathPending = true;
+            }
+        }
+
+        public bool pathPending { get; private set; }
+
+        /// <summary>
+        /// Along the straight path; 0 while the path is pending.
+        /// </summary>
         public float remainingDistance
         {
             get
             {
+                if (pathPending)
+                    return 0;
                 Vector3 position = transform.position;
                 float x = destination.x - position.x, y = destination.y - position.y, z = destination.z - position.z;
                 return MathF.Sqrt(x * x + y * y + z * z);
@@ -94,6 +114,7 @@ namespace UnityEngine.AI
 
         internal override void Tick(float seconds)
         {
+            pathPending = false;
             float distance = remainingDistance;
             if (distance == 0)
                 return;
