@@ -11,7 +11,7 @@ public class PlayerBuyHandler : MonoBehaviour
     public GameObject[] selectedPlayer;
 
     public GameObject notSufficientCash;
-    int tmp;
+    int totalStars;
     SoundController soundController;
     UI_Controller ui_controler;
     void Start()
@@ -20,7 +20,7 @@ public class PlayerBuyHandler : MonoBehaviour
         ui_controler = FindObjectOfType<UI_Controller>();
         // Star balance is read once here. Each purchase deducts from this copy and writes the
         // result to TotalStars, so later reads see the new balance.
-        tmp = Constant.GetTotalStars();
+        totalStars = Constant.GetTotalStars();
 
         // Same state as SelectedPlayerNo_ for 0, but this also covers negative stored values,
         // for which that method sets no marker.
@@ -93,12 +93,12 @@ public class PlayerBuyHandler : MonoBehaviour
             soundController.ButtonClickPlay();
         }
         // Price 4000 stars. For example, 4500 stars leaves 500, which is saved and shown at once.
-        if (tmp >= 4000)
+        if (totalStars >= 4000)
         {
-            tmp -= 4000;
-            PlayerPrefs.SetInt("TotalStars", tmp);
+            totalStars -= 4000;
+            PlayerPrefs.SetInt("TotalStars", totalStars);
 
-            ui_controler.totalRewardTxt.text = "" + tmp;
+            ui_controler.totalRewardTxt.text = "" + totalStars;
 
             PlayerPrefs.SetInt("BuyPlayer_2", 2);
             player_2_buy.SetActive(false);
@@ -116,12 +116,12 @@ public class PlayerBuyHandler : MonoBehaviour
             soundController.ButtonClickPlay();
         }
         // Price 5000 stars, same flow as character 2.
-        if (tmp >= 5000)
+        if (totalStars >= 5000)
         {
-            tmp -= 5000;
-            PlayerPrefs.SetInt("TotalStars", tmp);
+            totalStars -= 5000;
+            PlayerPrefs.SetInt("TotalStars", totalStars);
 
-            ui_controler.totalRewardTxt.text = "" + tmp;
+            ui_controler.totalRewardTxt.text = "" + totalStars;
 
             PlayerPrefs.SetInt("BuyPlayer_3", 3);
             player_3_buy.SetActive(false);
@@ -139,12 +139,12 @@ public class PlayerBuyHandler : MonoBehaviour
             soundController.ButtonClickPlay();
         }
         // Price 6000 stars, same flow as character 2.
-        if (tmp >= 6000)
+        if (totalStars >= 6000)
         {
-            tmp -= 6000;
-            PlayerPrefs.SetInt("TotalStars", tmp);
+            totalStars -= 6000;
+            PlayerPrefs.SetInt("TotalStars", totalStars);
 
-            ui_controler.totalRewardTxt.text = "" + tmp;
+            ui_controler.totalRewardTxt.text = "" + totalStars;
             PlayerPrefs.SetInt("BuyPlayer_4", 4);
             player_4_buy.SetActive(false);
             selectPlayer_4.SetActive(true);
@@ -161,12 +161,12 @@ public class PlayerBuyHandler : MonoBehaviour
             soundController.ButtonClickPlay();
         }
         // Price 7000 stars, same flow as character 2.
-        if (tmp >= 7000)
+        if (totalStars >= 7000)
         {
-            tmp -= 7000;
-            PlayerPrefs.SetInt("TotalStars", tmp);
+            totalStars -= 7000;
+            PlayerPrefs.SetInt("TotalStars", totalStars);
 
-            ui_controler.totalRewardTxt.text = "" + tmp;
+            ui_controler.totalRewardTxt.text = "" + totalStars;
             PlayerPrefs.SetInt("BuyPlayer_5", 5);
             player_5_buy.SetActive(false);
             selectPlayer_5.SetActive(true);
