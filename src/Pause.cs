@@ -468,12 +468,8 @@ public class Pause : MonoBehaviour
         }
         Time.timeScale = 1;
 
-        int levelno = PlayerPrefs.GetInt("PrevLevel");
-
 		AudioListener.pause = false;
-		// The postfix decrement only changes the local; SelectedLevel receives PrevLevel
-		// unchanged.
-		LevelController.SelectedLevel = levelno--;
+		LevelController.SelectedLevel = PlayerPrefs.GetInt("PrevLevel");
 		Application.LoadLevel ("Env");
 	}
 
