@@ -536,14 +536,7 @@ public class Pause : MonoBehaviour
         }
         NewGameButtons[NewGameIconIndex].SetActive(true);
 
-        if (NewGameIconIndex == 0)
-        {
-            Invoke("ChangeNewGameIcons", 3f);
-        }
-        else
-        {
-            Invoke("ChangeNewGameIcons", 3f);
-        }
+        Invoke("ChangeNewGameIcons", 3f);
     }
 
     #endregion
